@@ -206,7 +206,7 @@ namespace EsiToDict
 				#region MyRegion
 				//RxPDO
 				var rxPdoEnumer = rxPdoLambdaSupported.GetEnumerator();
-				foreach (var pdoItem in pdoLst.Where(x => x.AxisId == axisId && x.MapKind == Cia402PdoInfo.EnumCobjKind.RxMapping).ToList())
+				foreach (var pdoItem in pdoLst.Where(x => x.AxisId == axisId && x.MapKind == Cia402PdoInfo.EnumCobjKind.RxPdo).ToList())
 				{
 					for (int repeatCnt = 0; repeatCnt < pdoItem.Capacity; repeatCnt++)
 					{
@@ -236,7 +236,7 @@ namespace EsiToDict
 				#region MyRegion
 				//TxPDO
 				var txPdoEnumer = txPdoLambdaSupported.GetEnumerator();
-				foreach (var pdoItem in pdoLst.Where(x => x.AxisId == axisId && x.MapKind == Cia402PdoInfo.EnumCobjKind.TxMapping).ToList())
+				foreach (var pdoItem in pdoLst.Where(x => x.AxisId == axisId && x.MapKind == Cia402PdoInfo.EnumCobjKind.TxPdo).ToList())
 				{
 					for (int repeatCnt = 0; repeatCnt < pdoItem.Capacity; repeatCnt++)
 					{
