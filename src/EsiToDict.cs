@@ -127,7 +127,7 @@ namespace EsiToDict
 			}
 
 			//---
-			KEY_HEAD = "AlarmRegArr,";
+			KEY_HEAD = "ReadAlarmRegistor,";
 			line = allLinesLst.SingleOrDefault(x => x.StartsWith(KEY_HEAD));
 			if (line != null)
 			{

@@ -187,7 +187,7 @@ namespace EsiToDict
             Console.WriteLine();
 
             int rxCapacity = info.GetCapacityOfRxPdo();
-            int txCapacity = info.GetCapacityOfRxPdo();
+            int txCapacity = info.GetCapacityOfTxPdo();
             Console.WriteLine(string.Format("PDO最大容量: RX:{0} TX:{1}", rxCapacity, txCapacity));
             Console.WriteLine();
 
