@@ -10,7 +10,7 @@ namespace EsiToDict.BsCfgIniLibs
     /// </summary>
     public class BusservoConfigIni
     {
-        public const string INI_FILE_NAME = "BusServoConfig.ini";
+        private const string INI_FILE_NAME = "BusServoConfig.ini";
 
         private string folder;
 
