@@ -174,9 +174,9 @@ namespace EsiToDict
             // 处理PdoMapping,将 <Fixed>1</Fixed>属性值为1的Object标记为IsPdoFixed
             GetFixedPdoMapping(name).ForEach(x =>
             {
-                // Single throws if a fixed PDO index is not among the kept objects, for example
-                // one dropped for an unknown type, or if it occurs twice.
-                esiObjArr.Single(y => x == y.Index).IsPdoFixed = true;
+                // A fixed PDO index that is not among the kept objects, for example one dropped
+                // for an unknown type, marks nothing.
+                esiObjArr.Where(y => x == y.Index).ToList().ForEach(y => y.IsPdoFixed = true);
             });
 
             return esiObjArr;
@@ -194,7 +194,7 @@ namespace EsiToDict
             var tdataType = esiObj.DataType;
 
             // A type with no sub-items yields one item at sub-index 0 that carries the object's
-            // own name and size.
+            // own name, size and type.
             if (tdataType.SubItemArr == null || tdataType.SubItemArr.Count == 0)
             {
                 //返回包含这个Obj的Item
@@ -204,7 +204,7 @@ namespace EsiToDict
                     Name = esiObj.Name,
                     BitSize = esiObj.BitSize,
                     SubIndex = 0,//数据名从0开始计数
-
+                    DataType = esiObj.RawDataType,
                 };
                 tarrRst.Add(curItem);
             }

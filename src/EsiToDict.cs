@@ -157,7 +157,7 @@ namespace EsiToDict
 			{
 				throw new EsiToDictException("UnifiedDataCsv<" + csvPath + ">文件中找不到 PdoArr 开始标记");
 			}
-			var pdoArrLst = allLinesLst.Skip(linePdoArrPos + 1).Where(x => !(x.StartsWith(";"))).ToList();
+			var pdoArrLst = allLinesLst.Skip(linePdoArrPos + 1).Where(x => !(x.StartsWith(";")) && x.Split(',').Length >= 3).ToList();
 			foreach (var pdoItemline in pdoArrLst)
 			{
 				string[] itsALst = pdoItemline.Split(',');

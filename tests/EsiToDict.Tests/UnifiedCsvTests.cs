@@ -18,7 +18,7 @@ namespace EsiToDict.Tests
         {
             RunMain(EsiFile, "0x50000002");
             var csv = File.ReadAllLines(Output(Dict + ".unified.csv"))
-                .Where(x => !x.StartsWith("0x1C12,0x1610,0x68FF0020"))
+                .Select(x => x.StartsWith("0x1C12,0x1610,0x68FF0020") ? "\n0x1C12,0x1610" : x)
                 .Select(x => x.StartsWith("ReadAlarmRegistor,") ? x + ",0x1001" : x);
             File.WriteAllLines("edited.csv", csv);
             File.Delete(Output(Dict));
