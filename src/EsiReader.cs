@@ -29,7 +29,7 @@ namespace EsiToDict
             using (var fsiRead = new FileStream(esiPath, FileMode.Open, FileAccess.Read))
             {
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(EtherCATInfo));
-                _infoInEsi = ((EtherCATInfo)xmlSerializer.Deserialize(fsiRead));
+                _infoInEsi = (EtherCATInfo)xmlSerializer.Deserialize(fsiRead);
             }
 
             System.Console.WriteLine("成功读入ESI文件" + esiPath);
@@ -62,9 +62,9 @@ namespace EsiToDict
                 var devInfoItem = new EsiDeviceInfo()
                 {
                     DeviceType = esiDev.Type.Value,
-                    VId = ((uint)Cia402Helper.RawNum2Uint(_infoInEsi.Vendor.Id)),
-                    PId = ((uint)Cia402Helper.RawNum2Uint(esiDev.Type.ProductCode)),
-                    Revision = ((uint)Cia402Helper.RawNum2Uint(esiDev.Type.RevisionNo)),
+                    VId = Cia402Helper.RawNum2Uint(_infoInEsi.Vendor.Id),
+                    PId = Cia402Helper.RawNum2Uint(esiDev.Type.ProductCode),
+                    Revision = Cia402Helper.RawNum2Uint(esiDev.Type.RevisionNo),
                     SlotPdoIncrement = CalcSlotPdoIncrement(esiDev),
                 };
 
@@ -159,16 +159,9 @@ namespace EsiToDict
 
             #endregion
 
-            // destItems is filled but not returned; the items stay reachable through each object's
-            // ItemArr.
-            var destItems = new List<Cia402Item>();
             foreach (var esiObj in esiObjArr)
             {
-                var list = GetAllEsiItem(esiObj);
-
-                esiObj.ItemArr = list;
-
-                destItems.AddRange(list);
+                esiObj.ItemArr = GetAllEsiItem(esiObj);
             }
 
             // 处理PdoMapping,将 <Fixed>1</Fixed>属性值为1的Object标记为IsPdoFixed
