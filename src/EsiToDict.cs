@@ -101,10 +101,10 @@ namespace EsiToDict
 			line = allLinesLst.SingleOrDefault(x => x.StartsWith(KEY_HEAD));
 			if (line != null)
 			{
-				var srtItem = line.Substring(KEY_HEAD.Length).Trim();
-				if (!(srtItem.ToLower().StartsWith("0x")))
+				var strItem = line.Substring(KEY_HEAD.Length).Trim();
+				if (!(strItem.ToLower().StartsWith("0x")))
 					throw new EsiToDictException("UnifiedDataCsv<" + csvPath + ">文件中<" + line + ">没有按照0x开头 ");
-				rst.VenderId = DictHelper.UintFrom0xHex(srtItem);
+				rst.VenderId = DictHelper.UintFrom0xHex(strItem);
 			}
 			else
 			{
@@ -116,10 +116,10 @@ namespace EsiToDict
 			line = allLinesLst.SingleOrDefault(x => x.StartsWith(KEY_HEAD));
 			if (line != null)
 			{
-				var srtItem = line.Substring(KEY_HEAD.Length).Trim();
-				if (!(srtItem.ToLower().StartsWith("0x")))
+				var strItem = line.Substring(KEY_HEAD.Length).Trim();
+				if (!(strItem.ToLower().StartsWith("0x")))
 					throw new EsiToDictException("UnifiedDataCsv<" + csvPath + ">文件中<" + line + ">没有按照0x开头 ");
-				rst.ProductCode = DictHelper.UintFrom0xHex(srtItem);
+				rst.ProductCode = DictHelper.UintFrom0xHex(strItem);
 			}
 			else
 			{
@@ -194,7 +194,7 @@ namespace EsiToDict
 			{
 				//EP5E驱动器定义
 				uint alarmRegIdx = (uint)(0x603f + i * 0x800);
-				dat.AlarmRegArr.Add(dev.IsExistObject(alarmRegIdx) ? alarmRegIdx : uint.MaxValue/*-1*/);
+				dat.AlarmRegArr.Add(dev.IsExistObject(alarmRegIdx) ? alarmRegIdx : UnifiedDataSet.EMPTY_UINT);
 			}
 
 			//订制PDO
@@ -203,7 +203,7 @@ namespace EsiToDict
 			var pdoLst = dev.GetPdoSpace();
 			while (axisId < dev.CountOfAxis)
 			{
-				#region MyRegion
+				#region RxPDO
 				//RxPDO
 				var rxPdoEnumer = rxPdoLambdaSupported.GetEnumerator();
 				foreach (var pdoItem in pdoLst.Where(x => x.AxisId == axisId && x.MapKind == Cia402PdoInfo.EnumCobjKind.RxPdo).ToList())
@@ -221,7 +221,7 @@ namespace EsiToDict
 							{
 								SyncManager = pdoItem.syncManager.Index,
 								PdoMapping = pdoItem.mappingObject.Index,
-								MappingVal = (idx << 16) | ((uint)current.SubIndex << 8) | ((uint)current.BitSize),
+								MappingVal = (idx << 16) | (current.SubIndex << 8) | ((uint)current.BitSize),
 								Description = current.Name
 							});
 					}
@@ -233,7 +233,7 @@ namespace EsiToDict
 			axisId = 0;
 			while (axisId < dev.CountOfAxis)
 			{
-				#region MyRegion
+				#region TxPDO
 				//TxPDO
 				var txPdoEnumer = txPdoLambdaSupported.GetEnumerator();
 				foreach (var pdoItem in pdoLst.Where(x => x.AxisId == axisId && x.MapKind == Cia402PdoInfo.EnumCobjKind.TxPdo).ToList())
@@ -251,7 +251,7 @@ namespace EsiToDict
 							{
 								SyncManager = pdoItem.syncManager.Index,
 								PdoMapping = pdoItem.mappingObject.Index,
-								MappingVal = (idx << 16) | ((uint)current.SubIndex << 8) | ((uint)current.BitSize),
+								MappingVal = (idx << 16) | (current.SubIndex << 8) | ((uint)current.BitSize),
 								Description = current.Name
 							});
 					}
@@ -456,12 +456,11 @@ namespace EsiToDict.P5xDictLibs
 		/// <returns></returns>
 		public static DictFileForXml.CEvent.CConfig CreateLambdaOpConfig(EnumOperation op, UInt32 op1, UInt32 op2, UInt32 mask, UInt32 ex)
 		{
-			int offset = 2;
 			return new DictFileForXml.CEvent.CConfig
 			{
 				SegArr = new List<DictFileForXml.CEvent.CConfig.CSeg>
 				{
-					CreateCSeg(offset, 2, op, "operation"),//id
+					CreateCSeg(2, 2, op, "operation"),//id
 					CreateCSeg(4, 4, op1,"op1"),
 					CreateCSeg(8, 4, op2,"op2"),
 					CreateCSeg(12, 2, mask,"mask"),//mask,
@@ -471,14 +470,14 @@ namespace EsiToDict.P5xDictLibs
 		}
 		public static DictFileForXml.CEvent.CConfig CreateSdoRWConfig(UInt32 idx, UInt32 subIdx, Boolean IsSdoWrite, UInt32 size, UInt32 val, UInt32 mask)
 		{
-			var xxx = new DictFileForXml.CEvent.CConfig()
+			return new DictFileForXml.CEvent.CConfig()
 			{
 				SegArr = new List<DictFileForXml.CEvent.CConfig.CSeg>
 				{//seg            1  2  3    9     10        11    12    13    14    15
                  //host read ff03 01 32 00 09 1010 01 02 fefb 00 06 00 00 00 00 0f0f
                  //host read ff03 02 32 00 09 1011 01 02 fefb 00 06 00 00 00 00 0f0f
                  //host read ff03 03 32 00 09 1012 01 02 fefb 00 06 00 00 00 00 0f0f
-					CreateCSeg(2, 2, (uint)(IsSdoWrite?1:0x2), "operation"),//IsSdoWrite?1:0x2
+					CreateCSeg(2, 2, IsSdoWrite ? EnumOperation.OP_WRITE_SDO : EnumOperation.OP_READ_SDO, "operation"),
 					CreateCSeg(4, 2, idx,"Index"),
 					CreateCSeg(6, 1, subIdx, "SubIndex"),
 					CreateCSeg(7, 1, size,"size"),
@@ -486,9 +485,6 @@ namespace EsiToDict.P5xDictLibs
 					CreateCSeg(12, 2, mask, "mask")
 				}
 			};
-
-
-			return xxx;
 		}
 		/// <summary>
 		/// 创建用于读取一个寄存器参数的设定
@@ -560,7 +556,7 @@ namespace EsiToDict.P5xDictLibs
 	{
 		public static string SerializeToXmlString<T>(T obj)
 		{
-			var xx = new XmlSerializer(typeof(T));
+			var serializer = new XmlSerializer(typeof(T));
 			using (var sw = new StringWriterWithEncoding(Encoding.UTF8))//全局UTF8
 			{
 				var settings = new XmlWriterSettings();
@@ -569,7 +565,7 @@ namespace EsiToDict.P5xDictLibs
 
 				using (XmlWriter writer = XmlWriter.Create(sw, settings))
 				{
-					xx.Serialize(writer, obj);
+					serializer.Serialize(writer, obj);
 					return sw.ToString();
 				}
 			}
