@@ -306,10 +306,10 @@ namespace EsiToDict
                 {
                     builder.Append($"{ev.Id.value},{ev.Id.tag}");
 
-                    string mops0 = cfg.SegArr[0].value;
-                    builder.Append("," + mops0);
+                    string operation = cfg.SegArr[0].value;
+                    builder.Append("," + operation);
 
-                    string opDesc = OperationEnumHelper.GetDescription((EnumOperation)DictHelper.UintFrom0xHex(mops0));
+                    string opDesc = OperationEnumHelper.GetDescription((EnumOperation)DictHelper.UintFrom0xHex(operation));
                     builder.Append("," + opDesc);
 
                     for (int i = 1; i < cfg.SegArr.Count; i++)
@@ -346,7 +346,7 @@ namespace EsiToDict
         /// <summary>
         /// Reads an existing dict XML and writes its detail CSV next to it as dictPath + ".csv".
         /// </summary>
-        public static void ConvertIniToDetailCsv(string dictPath)
+        public static void ConvertDictToDetailCsv(string dictPath)
         {
             using (FileStream fs = new FileStream(dictPath, FileMode.Open, FileAccess.Read))
             {

@@ -163,7 +163,7 @@ namespace EsiToDict
 
         private static void ConverDictToDetailCsv(string dictPath)
         {
-            P5xDictCreator.ConvertIniToDetailCsv(dictPath);
+            P5xDictCreator.ConvertDictToDetailCsv(dictPath);
         }
 
         private static void TestUnifiedDataWriteRead()
