@@ -10,7 +10,7 @@ namespace EsiToDict
     public class EsiDeviceInfo
     {
         //---------------------------------------------Device Type信息区---------------------------------------
-        #region Device1
+        #region DeviceType
         public string DeviceType { get; set; }
         public uint VId { get; set;  }
         public uint PId { get; set; }
@@ -18,7 +18,7 @@ namespace EsiToDict
         #endregion
 
         //---------------------------------------------Device的Axis信息区---------------------------------------
-        #region Device2
+        #region Axis
         /// <summary>
         /// 此设备支持几个轴,需要有一套TxPdoSM和RxPdoSM
         /// </summary>
@@ -133,7 +133,7 @@ namespace EsiToDict
                 int capacityPerAxis = SM.GetPdoInfo().Capacity / CountOfAxis;
                 for (int idxAxis = 0; idxAxis < CountOfAxis; idxAxis++)
                 {
-                    var cobjList = Cia402ObjectArr.Where(cobj => (uint)idxAxis == cobj.GetPdoInfo().AxisId && cobj.GetPdoInfo().CobjKind == mapKind).ToList();
+                    var cobjList = Cia402ObjectArr.Where(cobj => idxAxis == cobj.GetPdoInfo().AxisId && cobj.GetPdoInfo().CobjKind == mapKind).ToList();
                     // Stops at the first axis with no mapping objects of this kind, so later axes
                     // are skipped even if they have some.
                     if (!cobjList.Any())

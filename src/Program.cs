@@ -84,13 +84,13 @@ namespace EsiToDict
 
             Console.WriteLine("Example:");
             Console.WriteLine("  导出Evletia_EP5E_EC.xml所有的Device, 并注册到Ini");
-            Console.WriteLine("  .\\" + execName + "" + " E:\\ESI\\Evletia_EP5E_EC.xml");
+            Console.WriteLine("  .\\" + execName + " E:\\ESI\\Evletia_EP5E_EC.xml");
             Console.WriteLine();
             Console.WriteLine("  导出Evletia_EP5E_EC.xml中ProductCode为 0x50000001 的Device, 并注册到Ini");
-            Console.WriteLine("  .\\" + execName + "" + " E:\\ESI\\Evletia_EP5E_EC.xml 0x50000001");
+            Console.WriteLine("  .\\" + execName + " E:\\ESI\\Evletia_EP5E_EC.xml 0x50000001");
             Console.WriteLine();
             Console.WriteLine("  根据UnifiedDataCsv生成dict, 并注册到Ini");
-            Console.WriteLine("  .\\" + execName + "" + " formUnifiedCsv E:\\ESIs\\WSD_M4_EC_A53_142000.dict.unified.csv");
+            Console.WriteLine("  .\\" + execName + " formUnifiedCsv E:\\ESIs\\WSD_M4_EC_A53_142000.dict.unified.csv");
         }
 
         /// <summary>
