@@ -165,10 +165,7 @@ namespace EsiToDict
 				newIt.SyncManager = DictHelper.UintFrom0xHex(itsALst[0]);
 				newIt.PdoMapping = DictHelper.UintFrom0xHex(itsALst[1]);
 				newIt.MappingVal = DictHelper.UintFrom0xHex(itsALst[2]);
-				if (itsALst.Length >= 3)
-				{
-					newIt.Description = string.Join(",", itsALst.Skip(3));
-				}
+				newIt.Description = string.Join(",", itsALst.Skip(3));
 				rst.PdoArr.Add(newIt);
 			}
 
